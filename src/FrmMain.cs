@@ -115,7 +115,7 @@ namespace MediaRecorder
 					// name shown to the user.
 					txtStreamFile.Tag = args[1].ToString();
 					string[] aFileName;
-					char[] aSeparator = {'\\'};
+					char[] aSeparator = {Path.DirectorySeparatorChar};
 					string fileName = txtStreamFile.Tag.ToString();
 					aFileName = fileName.Split(aSeparator);
 					txtStreamFile.Text = aFileName[aFileName.Length-1].ToString();
@@ -786,8 +786,7 @@ namespace MediaRecorder
 		{
 			SaveFileDialog sfd = new SaveFileDialog();
 			sfd.Filter = "Audio files (*.mp3, *.wav)|*.mp3; *.wav|Video files (*.asf; *.avi; *.mpg; *.mpeg; *.wma; *.wmv)|*.asf; *.avi; *.mpg; *.mpeg; *.wma; *.wmv|Nullsoft files (*.nsv; *.nsa)|*.nsv; *.nsa|All files (*.*)|*.*";
-			// Recordings are kept under the application folder. StartPlay builds its path from
-			// this same folder.
+			// The dialog opens in the Recordings folder under the application folder.
 			if (!Directory.Exists(Application.StartupPath + "\\Recordings"))
 			{
 				Directory.CreateDirectory(Application.StartupPath + "\\Recordings");
@@ -806,7 +805,7 @@ namespace MediaRecorder
 					customStatusBar1.ForeColor = Color.Black;
 					string txtFile = sfd.FileName;
 					string[] aFileName;
-					char[] aSeparator = {'\\'};
+					char[] aSeparator = {Path.DirectorySeparatorChar};
 					aFileName = txtFile.Split(aSeparator);
 					txtStreamFile.Text = aFileName[aFileName.Length-1].ToString();
 					FileInfo fif = new FileInfo(sfd.FileName);
@@ -839,8 +838,8 @@ namespace MediaRecorder
 				}
 				else
 				{
-					// The player is given the file inside the Recordings folder, so the file is
-					// recreated if it has been removed.
+					// The player is given the recording's full path, so the file is recreated if
+					// it has been removed.
 					RecreateRecFile();
 					play = new Thread(new ThreadStart(StartPlay));
 					play.Start();
@@ -1081,8 +1080,27 @@ namespace MediaRecorder
 			WebClient wc = new WebClient();
 			try 
 			{
-				wc.DownloadFile(cmbAddress.SelectedItem.ToString(), txtStreamFile.Tag.ToString());
-				// DownloadFile returns only when the stream ends. The flag then tells timer1_Tick
+				// Under Mono, DownloadFile opens the file unshared, so Stop could not read the bytes
+				// back. The stream is copied into a file that others may read, as DownloadFile does
+				// on Windows, and as there the file is deleted when the download fails or is aborted.
+				Stream stream = wc.OpenRead(cmbAddress.SelectedItem.ToString());
+				FileStream recFile = new FileStream(txtStreamFile.Tag.ToString(), FileMode.Create, FileAccess.Write, FileShare.Read);
+				try
+				{
+					stream.CopyTo(recFile);
+				}
+				catch (Exception ex)
+				{
+					recFile.Close();
+					File.Delete(txtStreamFile.Tag.ToString());
+					throw (ex is WebException) ? ex : new WebException(ex.Message, ex);
+				}
+				finally
+				{
+					stream.Close();
+					recFile.Close();
+				}
+				// The copy returns only when the stream ends. The flag then tells timer1_Tick
 				// to report the source as invalid and reset the controls.
 				badWebClient = true;
 				wc.Dispose();
@@ -1094,8 +1112,9 @@ namespace MediaRecorder
 			catch (System.Net.WebException we) 
 			{
 				// When the thread is aborted from Stop, the resulting WebException is not reported
-				// as an error.
-				if (recording.ThreadState != System.Threading.ThreadState.AbortRequested) 
+				// as an error. The thread asks its own state, since Stop may already have cleared
+				// the recording field.
+				if (Thread.CurrentThread.ThreadState != System.Threading.ThreadState.AbortRequested) 
 				{
 					string errMsg = "";
 					// Only protocol errors pass their message on. Any other status leaves errMsg
@@ -1172,9 +1191,8 @@ namespace MediaRecorder
 				customStatusBar1.ForeColor = System.Drawing.SystemColors.ControlText;
 				Process pr = new Process();
 				pr.StartInfo.FileName = mediaPlayer;
-				// The path is built from the Recordings folder and the displayed file name, not
-				// from the Tag. It is quoted so that names containing spaces stay one argument.
-				pr.StartInfo.Arguments = "\"" + Application.StartupPath + "\\Recordings\\" + txtStreamFile.Text + "\"";
+				// The full path is quoted so that names containing spaces stay one argument.
+				pr.StartInfo.Arguments = "\"" + txtStreamFile.Tag + "\"";
 				pr.Start();
 			}
 			catch (Exception ex) 
@@ -1287,8 +1305,6 @@ namespace MediaRecorder
 				cmbAddress.Items.Remove(cmbAddress.Text);
 				cmbAddressDesc.Items.Remove(cmbAddressDesc.Text);
 				chkEditAddressClick();
-				customStatusBar1.Text = "";
-				customStatusBar1.ForeColor = System.Drawing.SystemColors.ControlText;
 				btnPlaySrc.Enabled = false;
 			}	
 		}
@@ -1363,8 +1379,8 @@ namespace MediaRecorder
 		}
 
 		/// <summary>
-		/// Runs once a second while recording and counts elapsed time. After 23:59:59, the hours
-		/// wrap back to 00.
+		/// Runs once a second while recording and counts elapsed time. The count reaches 24:00:00,
+		/// the longest duration; after 24:59:59, the hours wrap back to 00.
 		/// </summary>
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
@@ -1382,11 +1398,11 @@ namespace MediaRecorder
 				else if (minutes == 59) 
 				{
 					minutes = 0;
-					if (hours < 23) 
+					if (hours < 24) 
 					{
 						hours++;
 					} 
-					else if (hours == 23) 
+					else if (hours == 24) 
 					{
 						hours = 0;
 					}
