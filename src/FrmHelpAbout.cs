@@ -35,7 +35,7 @@ namespace MediaRecorder
 			this.lblName.Size = new System.Drawing.Size(256, 16);
 			this.lblDescription.Location = new System.Drawing.Point(16, 40);
 			this.lblDescription.Size = new System.Drawing.Size(256, 32);
-			this.lblDescription.Text = "Records an internet audio or video stream to a file, by timer, between two dates/times or as a scheduled task.";
+			this.lblDescription.Text = "Records an internet audio or video stream to a file.";
 			this.btnClose.Location = new System.Drawing.Point(200, 80);
 			this.btnClose.Size = new System.Drawing.Size(72, 23);
 			this.btnClose.Text = "OK";
