@@ -206,11 +206,7 @@ class Tests
 	static void TimerRecord()
 	{
 		FrmMain f = WithAddress();
-		string file = ChooseFile(f, "timer.wav");
-		Get<CheckBox>(f, "chkTimerRec").Checked = true;
-		Duration(f, "00", "00", "03");
-		Get<Button>(f, "btnRec").PerformClick();
-		Equal("Recording...", Status(f), "recording");
+		string file = StartTimerRecord(f, "timer.wav", "00", "00", "03");
 		Check(Wait(delegate { return Length(file) > 0; }, 5), "bytes arrive");
 		Get<Button>(f, "btnPause").PerformClick();
 		Equal("Recording is paused...", Status(f), "paused");
@@ -231,10 +227,7 @@ class Tests
 	static void StopKeepsBytes()
 	{
 		FrmMain f = WithAddress();
-		string file = ChooseFile(f, "stop.wav");
-		Get<CheckBox>(f, "chkTimerRec").Checked = true;
-		Duration(f, "00", "01", "00");
-		Get<Button>(f, "btnRec").PerformClick();
+		string file = StartTimerRecord(f, "stop.wav", "00", "01", "00");
 		Check(Wait(delegate { return Length(file) > 8000; }, 5), "bytes arrive");
 		long before = Length(file);
 		Get<Button>(f, "btnStop").PerformClick();
@@ -248,11 +241,7 @@ class Tests
 	static void DayLongRecord()
 	{
 		FrmMain f = WithAddress();
-		ChooseFile(f, "day.wav");
-		Get<CheckBox>(f, "chkTimerRec").Checked = true;
-		Duration(f, "24", "00", "00");
-		Get<Button>(f, "btnRec").PerformClick();
-		Equal("Recording...", Status(f), "recording");
+		StartTimerRecord(f, "day.wav", "24", "00", "00");
 		Get<System.Windows.Forms.Timer>(f, "timer1").Stop();
 		Set(f, "hours", 23);
 		Set(f, "minutes", 59);
@@ -385,6 +374,17 @@ class Tests
 		Get<DomainUpDown>(f, "DUDHrs").Text = hours;
 		Get<DomainUpDown>(f, "DUDMins").Text = minutes;
 		Get<DomainUpDown>(f, "DUDSecs").Text = seconds;
+	}
+
+	// Rec. File..., Timer Record with the duration given, and Rec; returns the file's full path.
+	static string StartTimerRecord(FrmMain f, string file, string hours, string minutes, string seconds)
+	{
+		string path = ChooseFile(f, file);
+		Get<CheckBox>(f, "chkTimerRec").Checked = true;
+		Duration(f, hours, minutes, seconds);
+		Get<Button>(f, "btnRec").PerformClick();
+		Equal("Recording...", Status(f), "recording");
+		return path;
 	}
 
 	// Schedule..., with the confirm box answered and the saved task reviewed.
