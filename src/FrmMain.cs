@@ -1163,6 +1163,7 @@ namespace MediaRecorder
 				btnPlayFile.Enabled = true;
 				chkTimerRec.Enabled = true;
 				chkDateTimeRec.Enabled = true;
+				chkScheduledRec.Enabled = true;
 				badWebClient = true;
 				// The controls are reset before the abort, because aborting the current thread
 				// ends it at that point.
@@ -1302,8 +1303,13 @@ namespace MediaRecorder
 			else if ((e.KeyCode == Keys.Delete) && (chkEditAddress.Checked == false))
 			{
 				deleteDBEntry();
+				// The description is removed by the address's index, as descriptions may repeat.
+				int deleteIndex = cmbAddress.Items.IndexOf(cmbAddress.Text);
 				cmbAddress.Items.Remove(cmbAddress.Text);
-				cmbAddressDesc.Items.Remove(cmbAddressDesc.Text);
+				if (deleteIndex != -1) 
+				{
+					cmbAddressDesc.Items.RemoveAt(deleteIndex);
+				}
 				chkEditAddressClick();
 				btnPlaySrc.Enabled = false;
 			}	
@@ -1490,7 +1496,7 @@ namespace MediaRecorder
 				{
 					DUDSecs.Text = "0" + DUDSecs.Text;
 				}
-				if ((DUDSecs.Text.Length != 2) || ((unum < 0) || (unum > 60))) 
+				if ((DUDSecs.Text.Length != 2) || ((unum < 0) || (unum > 59))) 
 				{
 					customStatusBar1.Text = "Seconds must be between 00 and 59";
 					customStatusBar1.ForeColor = Color.Red;
@@ -1519,7 +1525,7 @@ namespace MediaRecorder
 				{
 					DUDMins.Text = "0" + DUDMins.Text;
 				}
-				if ((DUDMins.Text.Length != 2) || ((unum < 0) || (unum > 60))) 
+				if ((DUDMins.Text.Length != 2) || ((unum < 0) || (unum > 59))) 
 				{
 					customStatusBar1.Text = "Minutes must be between 00 and 59";
 					customStatusBar1.ForeColor = Color.Red;
@@ -1712,6 +1718,7 @@ namespace MediaRecorder
 
 		private void LoadAddresses() 
 		{
+			XmlTextReader reader = null;
 			try 
 			{
 				// On first run, an addresses file is created with only its start and end elements,
@@ -1725,7 +1732,7 @@ namespace MediaRecorder
 					writer.WriteXMLEnd();
 					fs.Close();
 				}
-				XmlTextReader reader = new XmlTextReader(Application.StartupPath + "\\addresses.xml");
+				reader = new XmlTextReader(Application.StartupPath + "\\addresses.xml");
 				cmbAddress.BeginUpdate();
 				while (reader.Read()) 
 				{
@@ -1752,6 +1759,12 @@ namespace MediaRecorder
 			} 
 			catch(Exception ex) 
 			{
+				// A malformed file must not stay open, nor the address list stay in update.
+				if (reader != null) 
+				{
+					cmbAddress.EndUpdate();
+					reader.Close();
+				}
 				customStatusBar1.Text = ex.Message;
 				customStatusBar1.ForeColor = System.Drawing.Color.Red;
 			}
@@ -1936,7 +1949,7 @@ namespace MediaRecorder
 				customStatusBar1.ForeColor = System.Drawing.SystemColors.ControlText;
 				chkEditAddressClick();
 			}	
-			else if ((e.KeyCode == Keys.Delete) && (chkEditAddress.Checked == false))
+			else if ((e.KeyCode == Keys.Delete) && (chkEditAddress.Checked == false) && (cmbAddressDesc.SelectedIndex != -1))
 			{
 				// Delete clears only the description. The address entry is kept and saved with an
 				// empty description.

@@ -95,7 +95,15 @@ namespace MediaRecorder
 		private static void SetNode(XmlNode entry, WebAddress wa)
 		{
 			entry["Address"].InnerText = wa.address;
-			entry["Description"].InnerText = (wa.description == null) ? "" : wa.description;
+			// No description is written as an empty element, which LoadAddresses reads as "".
+			if (String.IsNullOrEmpty(wa.description))
+			{
+				entry["Description"].IsEmpty = true;
+			}
+			else
+			{
+				entry["Description"].InnerText = wa.description;
+			}
 		}
 	}
 }

@@ -100,20 +100,32 @@ class Tests
 		address = Get<ComboBox>(f, "cmbAddress");
 		description = Get<ComboBox>(f, "cmbAddressDesc");
 		Equal(other + "|Radio Two", address.Items[0] + "|" + description.Items[0], "read back");
+		string third = "http://127.0.0.1:1/third.wav";
+		Save(f, third, "Radio Three");
 		Save(f, Address, "");
 		address.SelectedIndex = 0;
 		Call(f, "cmbAddress_SelectionChangeCommitted");
 		Equal(0, description.SelectedIndex, "description follows address");
 		Key(f, "cmbAddressDesc_KeyDown", Keys.Delete);
 		Equal(other + "|", Entry(0), "description deleted");
+		description.SelectedIndex = -1;
+		Key(f, "cmbAddressDesc_KeyDown", Keys.Delete);
+		Equal(other + "|", Entry(0), "delete with no description selected");
+		// An empty description that an earlier entry also has: the deleted entry's own goes.
+		address.SelectedIndex = 2;
+		Call(f, "cmbAddress_SelectionChangeCommitted");
 		Key(f, "cmbAddress_KeyDown", Keys.Delete);
-		Equal(1, Book().Count, "entries after delete");
-		Equal(Address + "|", Entry(0), "address deleted");
-		Equal(1, address.Items.Count, "list after delete");
+		Equal(2, Book().Count, "entries after delete");
+		Equal(third + "|Radio Three", Entry(1), "address deleted");
+		Equal(2, address.Items.Count, "list after delete");
+		Equal(third + "|Radio Three", address.Items[1] + "|" + description.Items[1], "descriptions after delete");
 		address.Text = Address;
 		description.Text = "x";
 		Key(f, "cmbAddress_KeyDown", Keys.Escape);
 		Equal("|", address.Text + "|" + description.Text, "escape");
+		f.Close();
+		description = Get<ComboBox>(Open(), "cmbAddressDesc");
+		Equal("|Radio Three", description.Items[0] + "|" + description.Items[1], "descriptions read back");
 	}
 
 	static void AddressBookRefusals()
