@@ -110,21 +110,21 @@ namespace MediaRecorder
 					// the application, instead of pressing the Stop button.
 					windowsRecord = false;
 					chkTimerRec.Checked = true;
-					cmbAddress.Text = args[0].ToString();
+					cmbAddress.Text = args[0];
 					// The Tag holds the full path used for all file work. Text holds only the file
 					// name shown to the user.
-					txtStreamFile.Tag = args[1].ToString();
+					txtStreamFile.Tag = args[1];
 					string[] aFileName;
 					char[] aSeparator = {Path.DirectorySeparatorChar};
 					string fileName = txtStreamFile.Tag.ToString();
 					aFileName = fileName.Split(aSeparator);
-					txtStreamFile.Text = aFileName[aFileName.Length-1].ToString();
+					txtStreamFile.Text = aFileName[aFileName.Length-1];
 					// The duration is read at fixed positions 0, 3 and 6. For example, "01:30:00"
 					// gives hours "01", minutes "30" and seconds "00". Any other layout throws,
 					// and the catch below logs it.
-					DUDHrs.Text = args[2].ToString().Substring(0,2);
-					DUDMins.Text = args[2].ToString().Substring(3,2);
-					DUDSecs.Text = args[2].ToString().Substring(6,2);
+					DUDHrs.Text = args[2].Substring(0,2);
+					DUDMins.Text = args[2].Substring(3,2);
+					DUDSecs.Text = args[2].Substring(6,2);
 					doScheduledRecord();
 				}
 				catch 
@@ -134,10 +134,10 @@ namespace MediaRecorder
 			}
 			else if (args.Length > 0)
 			{
-				cmbAddress.Text = args[0].ToString();
+				cmbAddress.Text = args[0];
 				if (args.Length > 1)
 				{
-					txtStreamFile.Tag = args[1].ToString();
+					txtStreamFile.Tag = args[1];
 				}
 				WriteScheduledRecordingErrorFile("Wrong number of recording parameters");
 			}
@@ -807,7 +807,7 @@ namespace MediaRecorder
 					string[] aFileName;
 					char[] aSeparator = {Path.DirectorySeparatorChar};
 					aFileName = txtFile.Split(aSeparator);
-					txtStreamFile.Text = aFileName[aFileName.Length-1].ToString();
+					txtStreamFile.Text = aFileName[aFileName.Length-1];
 					FileInfo fif = new FileInfo(sfd.FileName);
 					// Choosing a different target file drops the reference to the current
 					// recording thread, so the next Record press starts a new recording.
@@ -1119,7 +1119,7 @@ namespace MediaRecorder
 					string errMsg = "";
 					// Only protocol errors pass their message on. Any other status leaves errMsg
 					// empty, and RecordingError then shows its generic text.
-					if (we.Status.ToString() == "ProtocolError") 
+					if (we.Status == WebExceptionStatus.ProtocolError) 
 					{
 						errMsg = we.Message;
 					}
@@ -1283,7 +1283,7 @@ namespace MediaRecorder
 							// updateDBEntry looks up the old address at editIndex, so it must run
 							// before the list item is overwritten.
 							updateDBEntry();
-							cmbAddress.Items[editIndex] = cmbAddress.Text;;
+							cmbAddress.Items[editIndex] = cmbAddress.Text;
 							customStatusBar1.Text = "";
 							customStatusBar1.ForeColor = System.Drawing.SystemColors.ControlText;
 							chkEditAddressClick();
@@ -1488,7 +1488,6 @@ namespace MediaRecorder
 		{
 			try 
 			{
-				uint aStr = uint.Parse(DUDSecs.Text);
 				UInt16 unum = System.Convert.ToUInt16(DUDSecs.Text);
 				// A single digit is padded, so "7" becomes "07". This keeps the two-digit form
 				// that the schedule parameters and the constructor's parsing depend on.
@@ -1496,7 +1495,7 @@ namespace MediaRecorder
 				{
 					DUDSecs.Text = "0" + DUDSecs.Text;
 				}
-				if ((DUDSecs.Text.Length != 2) || ((unum < 0) || (unum > 59))) 
+				if ((DUDSecs.Text.Length != 2) || (unum > 59)) 
 				{
 					customStatusBar1.Text = "Seconds must be between 00 and 59";
 					customStatusBar1.ForeColor = Color.Red;
@@ -1519,13 +1518,12 @@ namespace MediaRecorder
 		{
 			try 
 			{
-				uint aStr = uint.Parse(DUDMins.Text);
 				UInt16 unum = System.Convert.ToUInt16(DUDMins.Text);
 				if (DUDMins.Text.Length == 1) 
 				{
 					DUDMins.Text = "0" + DUDMins.Text;
 				}
-				if ((DUDMins.Text.Length != 2) || ((unum < 0) || (unum > 59))) 
+				if ((DUDMins.Text.Length != 2) || (unum > 59)) 
 				{
 					customStatusBar1.Text = "Minutes must be between 00 and 59";
 					customStatusBar1.ForeColor = Color.Red;
@@ -1548,13 +1546,12 @@ namespace MediaRecorder
 		{
 			try 
 			{
-				uint aStr = uint.Parse(DUDHrs.Text);
 				UInt16 unum = System.Convert.ToUInt16(DUDHrs.Text);
 				if (DUDHrs.Text.Length == 1) 
 				{
 					DUDHrs.Text = "0" + DUDHrs.Text;
 				}
-				if ((DUDHrs.Text.Length != 2) || ((unum < 0) || (unum > 24))) 
+				if ((DUDHrs.Text.Length != 2) || (unum > 24)) 
 				{
 					customStatusBar1.Text = "Hours must be between 00 and 24";
 					customStatusBar1.ForeColor = Color.Red;
@@ -1792,8 +1789,8 @@ namespace MediaRecorder
 			else 
 			{
 				chkEditAddress.Enabled = false;
-				chkEditAddress.Checked = false;;
-				editingAddress = false; ;
+				chkEditAddress.Checked = false;
+				editingAddress = false;
 				editIndex = -1;
 			}
 		}
@@ -1847,7 +1844,7 @@ namespace MediaRecorder
 
 		private void mnuHelpAbout_Click(object sender, System.EventArgs e)
 		{
-			if ((FrmHelpAbout.helpAboutLoaded == false))
+			if (FrmHelpAbout.helpAboutLoaded == false)
 			{
 				frmHelpAbout = new FrmHelpAbout(this);
 				frmHelpAbout.Show();
@@ -2036,8 +2033,7 @@ namespace MediaRecorder
 				// Waits at most 10000 ms, which is 10 seconds. Any failure, including a timeout,
 				// counts as unavailable.
 				webReqObj.Timeout = 10000;
-				WebResponse webRespObj = null;
-				webRespObj = webReqObj.GetResponse();
+				WebResponse webRespObj = webReqObj.GetResponse();
 				webRespObj.Close();
 				return true;
 			}
